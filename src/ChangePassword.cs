@@ -1,0 +1,40 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SocialPlatforms;
+
+public class ChangePassword : MonoBehaviour {
+	public InputField newPassword;
+	public InputField reEnterPassword;
+	public GameObject messageBox;
+	public Text messageBoxText;
+	public GameObject changePassword;
+	public GameObject homeScreenGrp;
+	private bool isSuccessful = false;
+	
+	/// <summary>
+	/// Only checks input and reports. The empty check comes first, so two empty fields never count
+	/// as a match.
+	/// </summary>
+	public void PasswordChange()
+	{
+		// An empty new password is reported before the two entries are compared.
+		if(newPassword.text == string.Empty)
+		{
+			messageBox.SetActive(true);
+			messageBoxText.text = "New Password needs to be filled";
+		}
+		else 
+		{
+			if(newPassword.text == reEnterPassword.text)
+			{
+				messageBox.SetActive(true);
+				messageBoxText.text = "Changing password";
+			}
+			else
+			{
+				messageBox.SetActive(true);
+				messageBoxText.text = "Passwords do not match";
+			}
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+using UnityEngine.UI;
+using System.Security.Cryptography;
+
+public class LogOutS : MonoBehaviour 
+{
+	public void LogOut()
+	{
+	}
+}
