@@ -24,7 +24,7 @@ public class ProfileS : Photon.MonoBehaviour
 	public GameObject showProfile;
 	public GameObject messageBox;
 	public Text messageText;
-	public ProfileCharacter profileCharacter;
+	public ProfileDisplay profileCharacter;
 	public GameObject profileUpdate;
 	public Text failMessageText;
 	private bool profileUpdated = false;
