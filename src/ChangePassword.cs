@@ -12,8 +12,8 @@ public class ChangePassword : MonoBehaviour {
 	private bool isSuccessful = false;
 	
 	/// <summary>
-	/// Only checks input and reports. The empty check comes first, so two empty fields never count
-	/// as a match.
+	/// Checks the input, then asks the server to change the password and reports its reply. The
+	/// empty check comes first, so two empty fields never count as a match.
 	/// </summary>
 	public void PasswordChange()
 	{
@@ -29,6 +29,11 @@ public class ChangePassword : MonoBehaviour {
 			{
 				messageBox.SetActive(true);
 				messageBoxText.text = "Changing password";
+				AccountServer.ChangePassword(PlayerPrefs.GetString("UserName"), newPassword.text, (error, account) =>
+				{
+					isSuccessful = error == null;
+					messageBoxText.text = isSuccessful ? "Password changed" : error;
+				});
 			}
 			else
 			{

@@ -23,5 +23,24 @@ public class GetProfileS : MonoBehaviour
 	public static string emailOld;
 	void Start () 
 	{
+		AccountServer.GetProfile(PlayerPrefs.GetString("UserName"), (error, account) =>
+		{
+			if(error != null)
+			{
+				return;
+			}
+			firstName.text = account.firstName;
+			lastName.text = account.lastName;
+			foreach(Toggle toggle in gender)
+			{
+				toggle.isOn = toggle.name == account.gender;
+			}
+			email.text = account.email;
+			string[] birthday = account.birthday.Split('/');
+			month.text = birthday[0];
+			day.text = birthday[1];
+			year.text = birthday[2];
+			emailOld = account.email;
+		});
 	}
 }

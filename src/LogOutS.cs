@@ -7,5 +7,7 @@ public class LogOutS : MonoBehaviour
 {
 	public void LogOut()
 	{
+		PlayerPrefs.DeleteKey("UserName");
+		Application.LoadLevel(0);
 	}
 }

@@ -21,6 +21,21 @@ public class LoginS : MonoBehaviour
 
 	public void Login()
 	{
+		messageBox.SetActive(true);
+		messageBoxText.text = "Logging in...";
+		AccountServer.Login(email.text, password.text, (error, account) =>
+		{
+			if(error == null)
+			{
+				PlayerPrefs.SetString("UserName", account.userName);
+				GameManagerS.playerName = account.userName;
+				success = true;
+			}
+			else
+			{
+				fail = true;
+			}
+		});
 	}
 
 	private void Failed()

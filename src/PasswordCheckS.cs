@@ -21,11 +21,26 @@ public class PasswordCheckS : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the message box with a waiting text. Nothing here closes it again.
+	/// Shows the message box with a waiting text while the server checks the password; a right one
+	/// closes the boxes and opens updateInfo.
 	/// </summary>
 	public void PasswordCheck()
 	{
 		messageBoxBG.SetActive (true);
 		messageText.text = "Checking info...";
+		AccountServer.CheckPassword(PlayerPrefs.GetString("UserName"), passwordInput.text, (error, account) =>
+		{
+			isCorrect = error == null;
+			if(isCorrect)
+			{
+				messageBoxBG.SetActive(false);
+				passwordBox.SetActive(false);
+				updateInfo.SetActive(true);
+			}
+			else
+			{
+				messageText.text = error;
+			}
+		});
 	}
 }

@@ -13,6 +13,14 @@ public class PasswordResetS : MonoBehaviour
 
 	public void ResetPassword()
 	{
+		messageBoxBG.SetActive(true);
+		StartCoroutine(Checking());
+		AccountServer.SendPasswordReset(emailTo.text, (error, account) =>
+		{
+			success = error == null;
+			message = success ? "A password reset mail \n has been sent" : error;
+			done = true;
+		});
 	}
 	
 	/// <summary>

@@ -77,6 +77,33 @@ public class RegisterS : MonoBehaviour
 				// An empty password fails too and is reported as a mismatch.
 				if((password.text == passwordConfirm.text) && (password.text != string.Empty))
 				{
+					messageBox.SetActive(true);
+					messageBoxText.text = "Signing up...";
+					Account account = new Account();
+					account.userName = userName.text;
+					account.email = email.text;
+					account.password = password.text;
+					account.firstName = firstName.text;
+					account.lastName = lastName.text;
+					account.gender = genderText;
+					account.birthday = month.text + "/" + day.text + "/" + year.text;
+					if(FB.IsLoggedIn)
+					{
+						account.facebookId = FB.UserId;
+					}
+					AccountServer.Register(account, (error, registered) =>
+					{
+						if(error == null)
+						{
+							messageBoxText.text = "Sign up successful";
+							signUpGrp.SetActive(false);
+							ClearRegistry();
+						}
+						else
+						{
+							messageBoxText.text = error;
+						}
+					});
 				}
 				else
 				{

@@ -54,6 +54,22 @@ public class UpdateProfile : MonoBehaviour {
 
 		messageBox.SetActive(true);
 		messageBoxText.text = "Updating profile...";
+		Account account = new Account();
+		account.firstName = firstName.text;
+		account.lastName = lastName.text;
+		account.gender = genderText;
+		account.birthday = month.text + "/" + day.text + "/" + year.text;
+		if(emailchange){
+			account.email = email.text;
+		}
+		AccountServer.UpdateProfile(PlayerPrefs.GetString("UserName"), account, (error, updated) => {
+			if(error == null){
+				GetProfileS.emailOld = updated.email;
+				messageBoxText.text = "Profile updated";
+			}else{
+				messageBoxText.text = error;
+			}
+		});
 
 	}
 

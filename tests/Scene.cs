@@ -22,7 +22,7 @@ public abstract class Scene
 	static Scene()
 	{
 		foreach (Type type in new Type[] { typeof(GameManagerS), typeof(GetProfileS), typeof(PlayerPrefs), typeof(PlayerLoop), typeof(GameObject),
-			typeof(Application), typeof(Input), typeof(Time), typeof(Screen), typeof(EventSystem), typeof(PhotonNetwork), typeof(FB) })
+			typeof(Application), typeof(Input), typeof(Time), typeof(Screen), typeof(EventSystem), typeof(PhotonNetwork), typeof(FB), typeof(AccountServer) })
 		{
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 			{
