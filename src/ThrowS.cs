@@ -211,7 +211,7 @@ public class ThrowS : Photon.MonoBehaviour
         string[] sendPartnerCards = GameManagerS.playerCards.ToArray();
         print("GET");
         print(partner + " PP");
-        photonView.RPC("RevealCards", GameManagerS.players[partner], sendPartnerCards);
+        photonView.RPC("RevealCards", GameManagerS.players[partner], (object)sendPartnerCards);
     }
 
     [RPC]

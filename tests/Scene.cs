@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
@@ -56,24 +57,66 @@ public abstract class Scene
 	}
 
 	/// <summary>
-	/// A script on its own inactive object, each of its empty GameObject and component fields given
-	/// an inactive object of its own, as the scene's inspector links them.
+	/// A script on its own inactive object, as the scene's inspector links it: each empty GameObject
+	/// or component field gets an inactive object of its own, each empty array of them four, each
+	/// empty array of sprites fifteen blank ones and of clips four two-second ones; the scripts
+	/// among them are linked the same way.
 	/// </summary>
 	protected static T Make<T>(string name) where T : Component, new()
 	{
-		T script = new GameObject(name).AddComponent<T>();
-		foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public))
+		return (T)Wire(new GameObject(name).AddComponent<T>());
+	}
+
+	static Component Wire(Component script)
+	{
+		foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 		{
-			if (field.GetValue(script) == null && field.FieldType == typeof(GameObject))
+			Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+			bool part = type == typeof(GameObject) || type.IsSubclassOf(typeof(Component));
+			if (field.GetValue(script) != null || !(part || field.FieldType.IsArray && (type == typeof(Sprite) || type == typeof(AudioClip))))
 			{
-				field.SetValue(script, new GameObject(field.Name));
+				continue;
 			}
-			else if (field.GetValue(script) == null && field.FieldType.IsSubclassOf(typeof(Component)))
+			if (!field.FieldType.IsArray)
 			{
-				field.SetValue(script, typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(field.FieldType).Invoke(new GameObject(field.Name), null));
+				field.SetValue(script, Part(type, field.Name));
+				continue;
 			}
+			Array parts = Array.CreateInstance(type, type == typeof(Sprite) ? 15 : 4);
+			for (int i = 0; i < parts.Length; i++)
+			{
+				parts.SetValue(Part(type, field.Name + i), i);
+			}
+			field.SetValue(script, parts);
 		}
 		return script;
+	}
+
+	static object Part(Type type, string name)
+	{
+		if (type == typeof(Sprite) || type == typeof(AudioClip))
+		{
+			return type == typeof(Sprite) ? (object)new Sprite { name = name } : new AudioClip { name = name, length = 2f };
+		}
+		GameObject part = new GameObject(name);
+		if (type == typeof(GameObject) || type == typeof(Transform))
+		{
+			return type == typeof(GameObject) ? (object)part : part.transform;
+		}
+		Component component = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(part, null);
+		return type.Namespace == null ? Wire(component) : component;
+	}
+
+	/// <summary>
+	/// Delivers to script the last RPC of that name sent to another player, as the network would.
+	/// </summary>
+	protected static void Deliver(MonoBehaviour script, string method)
+	{
+		object result = script.GetType().GetMethod(method).Invoke(script, PhotonNetwork.sent.FindLast(rpc => rpc.method == method).args);
+		if (result is IEnumerator)
+		{
+			script.StartCoroutine((IEnumerator)result);
+		}
 	}
 
 	protected static void Frames(int count)
