@@ -9,6 +9,7 @@ public class Tabs : MonoBehaviour
 
     void Start()
     {
+        system = EventSystem.current;
     }
 
     void Update()
