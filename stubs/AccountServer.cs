@@ -17,6 +17,7 @@ public class Account
 
 public static class AccountServer
 {
+	const string unknownUser = "No account with this user name";
 	static List<Account> accounts = new List<Account>();
 
 	public static void Register(Account account, Action<string, Account> reply)
@@ -56,24 +57,24 @@ public static class AccountServer
 
 	public static void GetProfile(string userName, Action<string, Account> reply)
 	{
-		Account account = accounts.Find(a => a.userName == userName);
-		Answer(account, account == null ? "No account with this user name" : null, reply);
+		Account account = ByUserName(userName);
+		Answer(account, account == null ? unknownUser : null, reply);
 	}
 
 	public static void CheckPassword(string userName, string password, Action<string, Account> reply)
 	{
-		Account account = accounts.Find(a => a.userName == userName);
-		Answer(account, account == null ? "No account with this user name" : account.password != password ? "Wrong password" : null, reply);
+		Account account = ByUserName(userName);
+		Answer(account, account == null ? unknownUser : account.password != password ? "Wrong password" : null, reply);
 	}
 
 	public static void ChangePassword(string userName, string newPassword, Action<string, Account> reply)
 	{
-		Account account = accounts.Find(a => a.userName == userName);
+		Account account = ByUserName(userName);
 		if (account != null)
 		{
 			account.password = newPassword;
 		}
-		Answer(account, account == null ? "No account with this user name" : null, reply);
+		Answer(account, account == null ? unknownUser : null, reply);
 	}
 
 	/// <summary>
@@ -81,8 +82,8 @@ public static class AccountServer
 	/// </summary>
 	public static void UpdateProfile(string userName, Account changes, Action<string, Account> reply)
 	{
-		Account account = accounts.Find(a => a.userName == userName);
-		string error = account == null ? "No account with this user name" : null;
+		Account account = ByUserName(userName);
+		string error = account == null ? unknownUser : null;
 		if (account != null && changes.email != null && accounts.Exists(a => a != account && a.email == changes.email))
 		{
 			error = "This email is already registered";
@@ -96,6 +97,11 @@ public static class AccountServer
 			account.email = changes.email ?? account.email;
 		}
 		Answer(account, error, reply);
+	}
+
+	static Account ByUserName(string userName)
+	{
+		return accounts.Find(a => a.userName == userName);
 	}
 
 	static void Answer(Account account, string error, Action<string, Account> reply)
