@@ -4,7 +4,7 @@ using UnityEngine;
 public class TestFacebookLogS : MonoBehaviour {
 	
 	/// <summary>
-	/// Start, LoginFB and Update have empty bodies; calling them has no effect.
+	/// LoginFB signs the player in to Facebook; Start and Update have empty bodies.
 	/// </summary>
 	void Start () {
 		
@@ -12,7 +12,7 @@ public class TestFacebookLogS : MonoBehaviour {
 	
 
 	public void LoginFB(){
-			
+		FB.Login("email");
 	}
 
 	void Update () {

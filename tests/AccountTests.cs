@@ -242,18 +242,21 @@ public class AccountTests : Scene
 	}
 
 	[Fact]
-	public void CheckFBUserAsksForFacebookThenFindsTheAccountOrAsksToSignUp()
+	public void FacebookLoginThenCheckFBUserFindsTheAccountOrAsksToSignUp()
 	{
 		Registered();
 		CheckFBUserS check = Make<CheckFBUserS>("CheckFB");
+		TestFacebookLogS facebook = Make<TestFacebookLogS>("FacebookLog");
+		facebook.LoginFB();
 		check.CheckFBUser();
 		Assert.Equal("Please log in to Facebook first", check.messageBoxText.text);
-		FB.IsLoggedIn = true;
-		FB.UserId = "fb8";
+		FB.loginUser = "fb8";
+		facebook.LoginFB();
 		check.CheckFBUser();
 		Assert.Equal("No account for this Facebook user \n Please sign up", check.messageBoxText.text);
 		Assert.False(check.passwordBox.activeSelf);
-		FB.UserId = "fb7";
+		FB.loginUser = "fb7";
+		facebook.LoginFB();
 		check.CheckFBUser();
 		Assert.True(check.passwordBox.activeSelf && check.enterButton.activeSelf);
 	}
