@@ -83,12 +83,9 @@ public static class AccountServer
 	public static void UpdateProfile(string userName, Account changes, Action<string, Account> reply)
 	{
 		Account account = ByUserName(userName);
-		string error = account == null ? unknownUser : null;
-		if (account != null && changes.email != null && accounts.Exists(a => a != account && a.email == changes.email))
-		{
-			error = "This email is already registered";
-		}
-		else if (account != null)
+		string error = account == null ? unknownUser
+			: changes.email != null && accounts.Exists(a => a != account && a.email == changes.email) ? "This email is already registered" : null;
+		if (error == null)
 		{
 			account.firstName = changes.firstName;
 			account.lastName = changes.lastName;
