@@ -127,7 +127,6 @@ public class ProfileS : Photon.MonoBehaviour
 		PlayerPrefs.SetInt ("loss", GameManagerS.loss + i);
 		PlayerPrefs.SetInt ("gamePlayed", GameManagerS.gamePlayed + 1);
 		profileUpdated = true;
-		GetLevel ();
 		StartCoroutine (UpdateProfile ());
 	}
 	
@@ -149,7 +148,6 @@ public class ProfileS : Photon.MonoBehaviour
 		PlayerPrefs.SetInt ("challengesLossScore", GameManagerS.challengesLossScore + i);
 		PlayerPrefs.SetInt ("gamePlayed", GameManagerS.gamePlayed + 1);
 		profileUpdated = true;
-		GetLevel ();
 		StartCoroutine (UpdateProfile ());
 	}
 

@@ -30,6 +30,7 @@ public class ScoreS : Photon.MonoBehaviour
 	private string oppTotalScoreString;
 	
 	private int secondDigit;
+	private int oppSecondDigit;
 	
 	public float speed1 = .2f;
 	public float speed2 = 1f;
@@ -103,8 +104,7 @@ public class ScoreS : Photon.MonoBehaviour
 			int numberInt1 = int.Parse (numberChars [1]+"");
 			
 			
-			// The tens digit gets its half-frame only when it changes; secondDigit is shared with
-			// OppScore.
+			// The tens digit gets its half-frame only when it changes.
 			if(secondDigit != numberInt0){
 				ourScoreImage[0].sprite = numbersHalf[numberInt0];
 			}
@@ -140,7 +140,7 @@ public class ScoreS : Photon.MonoBehaviour
 			int numberInt1 = int.Parse (numberChars [1]+"");
 			
 			
-			if(secondDigit != numberInt0){
+			if(oppSecondDigit != numberInt0){
 				oppScoreImage[0].sprite = numbersHalf[numberInt0];
 			}
 			oppScoreImage[1].sprite = numbersHalf [numberInt1];
@@ -152,6 +152,7 @@ public class ScoreS : Photon.MonoBehaviour
 			yield return new WaitForSeconds( speed2 );
 			
 			
+			oppSecondDigit = numberInt0;
 			oppScoreCheck = i;
 		}
 

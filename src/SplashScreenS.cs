@@ -95,13 +95,15 @@ public class SplashScreenS : MonoBehaviour
 		Debug.Log ("1");
 		yield return www;
 		Debug.Log ("2");
-		// Any downloaded bytes count as a working connection; with none, didFinishNetworkCheck
-		// stays false and Update never moves on.
+		// Any downloaded bytes count as a working connection; with none, the check runs again a
+		// second later.
 		if (www.isDone && www.bytesDownloaded > 0) {
 			CheckingConnectionMessageObject.SetActive(true);
 			didFinishNetworkCheck = true;
 		} else if (www.isDone && www.bytesDownloaded == 0) {
 			Debug.Log ("4");
+			yield return new WaitForSeconds(1);
+			StartCoroutine (CheckNetwork ());
 		}
 		
 		

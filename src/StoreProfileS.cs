@@ -55,11 +55,10 @@ public class StoreProfileS : Photon.MonoBehaviour {
 
 	public void UpdateRank(){
 		  
-		// Wins include challenge wins, but total counts only plain wins, plain losses and
-		// challenge losses, so the percentage can pass 100. Example: won 5, challengesWonScore 5,
-		// loss 0, challengesLossScore 0 gives 10/5*100 = 200.
+		// Challenge wins count in both wins and total, so the percentage stays within 100.
+		// Example: won 5, challengesWonScore 5, loss 0, challengesLossScore 0 gives 10/10*100 = 100.
 		float diff = GameManagerS.won+GameManagerS.challengesWonScore;
-		float total =GameManagerS.won + GameManagerS.loss+GameManagerS.challengesLossScore;
+		float total =GameManagerS.won + GameManagerS.challengesWonScore + GameManagerS.loss+GameManagerS.challengesLossScore;
 		float hold= 0f;
 		// With no recorded games total is 0; skipping the division keeps rank at 0 instead of NaN
 		// or infinity.

@@ -16,7 +16,8 @@ public class Tabs : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Tab))
         {
-            Selectable nextselectable = system.currentSelectedGameObject.GetComponent<Selectable>().FindSelectableOnDown();
+            GameObject selected = system.currentSelectedGameObject;
+            Selectable nextselectable = selected != null ? selected.GetComponent<Selectable>().FindSelectableOnDown() : firstfield;
             if (nextselectable != null)
             {
                 InputField field = nextselectable.GetComponent<InputField>();

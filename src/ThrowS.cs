@@ -137,7 +137,7 @@ public class ThrowS : Photon.MonoBehaviour
 
     public IEnumerator _Throw()
     {
-        Vector3 randPlacement = new Vector3(Random.Range(-1, 1), 0, Random.Range(-0.5f, 0.5f));
+        Vector3 randPlacement = new Vector3(Random.Range(-1f, 1f), 0, Random.Range(-0.5f, 0.5f));
         Quaternion randRot = Quaternion.Euler(90, Random.Range(-90, 90), 0);
         photonView.RPC("Throw_", PhotonTargets.OthersBuffered, cardName, randPlacement, randRot, cardSymbol, cardValue, cardNumber);
         photonView.RPC("CardThrownDisplay", PhotonTargets.AllBufferedViaServer, cardSymbol, GameManagerS.nth, cardValue, cardNumber);
@@ -334,10 +334,10 @@ public class ThrowS : Photon.MonoBehaviour
             photonView.RPC("NextPlayer", GameManagerS.players[highestPlayer]);
             photonView.RPC("Highest", PhotonTargets.AllBufferedViaServer, highestPlayer);
             photonView.RPC("HilightPlayer", PhotonTargets.AllBufferedViaServer, highestPlayer);
-            highest = 0;
             GameManagerS.cardSymbol = string.Empty;
             counter = 0;
             CheckWin(highestPlayer);
+            highest = 0;
             if (GameManagerS.rounds > 2)
             {
                 challengeButton.SetActive(false);
@@ -450,7 +450,7 @@ public class ThrowS : Photon.MonoBehaviour
             partner %= 4;
             if (GameManagerS.highestPlayer == _highestPlayer && GameManagerS.noTrickAce && GameManagerS.rounds != 13)
             {
-                if (cardValue == 14 || cardValue == 28)
+                if (highest == 14 || highest == 28)
                 {
                     GameManagerS.highestPlayer = _highestPlayer;
                 }
@@ -465,7 +465,7 @@ public class ThrowS : Photon.MonoBehaviour
             }
             else if (GameManagerS.noAceAce)
             {
-                if (cardValue == 14 || cardValue == 28)
+                if (highest == 14 || highest == 28)
                 {
                     print("GOT IN");
                     GameManagerS.highestPlayer = _highestPlayer;

@@ -52,9 +52,11 @@ public class Timer : Photon.MonoBehaviour
 			i -= Time.deltaTime;
 		}
 		timerText.text = "0" ;
-		// Every client whose timer runs out sends this RPC, so Winner_ can run once per sender on
-		// each client.
-		photonView.RPC ("Winner_",PhotonTargets.AllBufferedViaServer);
+		// Every client's timer runs out, so only the master client sends the result, and Winner_
+		// runs once on each client.
+		if(PhotonNetwork.isMasterClient){
+			photonView.RPC ("Winner_",PhotonTargets.AllBufferedViaServer);
+		}
 	}
 
 	/// <summary>

@@ -171,9 +171,12 @@ public class SettingsTests : Scene
 			fields[i].transform.position = new Vector3(0, i == 1 ? -2 : -i * 3, 0);
 			fields[i].gameObject.SetActive(true);
 		}
-		new GameObject("Tabs").AddComponent<Tabs>().gameObject.SetActive(true);
+		Tabs tabs = new GameObject("Tabs").AddComponent<Tabs>();
+		tabs.firstfield = fields[0];
+		tabs.gameObject.SetActive(true);
+		Input.keysDown.Add(KeyCode.Tab);
 		Frames(1);
-		system.SetSelectedGameObject(fields[0].gameObject, null);
+		Assert.Same(fields[0].gameObject, system.currentSelectedGameObject);
 		Input.keysDown.Add(KeyCode.Tab);
 		Frames(1);
 		Assert.Same(fields[1].gameObject, system.currentSelectedGameObject);

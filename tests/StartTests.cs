@@ -45,7 +45,7 @@ public class StartTests : Scene
 	}
 
 	[Fact]
-	public void WithNoConnectionTheSplashNeitherLogsInNorLoadsMain()
+	public void WithNoConnectionTheSplashWaitsAndChecksAgain()
 	{
 		List<string> logs = new List<string>();
 		Application.RegisterLogCallback(logs.Add);
@@ -56,6 +56,8 @@ public class StartTests : Scene
 		Assert.False(splash.CheckingConnectionMessageObject.activeSelf);
 		Assert.False(splash.LogInCanvas.activeSelf);
 		Assert.Null(Application.loadedLevelName);
+		Proxy(true);
+		Assert.True(FramesUntil(() => splash.LogInCanvas.activeSelf));
 	}
 
 	[Theory]
@@ -86,8 +88,8 @@ public class StartTests : Scene
 		store.buttons = new GameObject[] { new GameObject("Play"), null };
 		store.gameObject.SetActive(true);
 		Assert.Equal(30, GameManagerS.won);
-		Assert.Equal(77, GameManagerS.rank);
-		Assert.Equal(77, PlayerPrefs.GetInt("rank"));
+		Assert.Equal(70, GameManagerS.rank);
+		Assert.Equal(70, PlayerPrefs.GetInt("rank"));
 		Assert.Equal(2, GameManagerS.charImageRank);
 		Assert.True(store.buttons[0].activeSelf);
 	}

@@ -128,6 +128,20 @@ public class TableTests : Scene
 	}
 
 	[Fact]
+	public void UnderNoTrickAceAnotherPlayersAceKeepsTheLapUnscored()
+	{
+		ThrowS table = Table(0);
+		GameManagerS.noTrickAce = true;
+		GameManagerS.highestPlayer = 1;
+		GameManagerS.rounds = 3;
+		for (int seat = 0; seat < 4; seat++)
+		{
+			table.Evaluate(seat, seat == 1 ? 14 : 2, "Hearts");
+		}
+		Assert.Equal(1, GameManagerS.highestPlayer);
+	}
+
+	[Fact]
 	public void SeatsShowRelativeToThisPlayersSeat()
 	{
 		ThrowS table = Table(3);
@@ -160,6 +174,7 @@ public class TableTests : Scene
 		PhotonNetwork.isMasterClient = true;
 		PhotonNetwork.playerList = GameManagerS.players;
 		GameManagerS.gamePlayed = 4;
+		PlayerPrefs.SetInt("leveler", GameManagerS.leveler = 24);
 		table.StartCoroutine(score.MyScore(ours));
 		Frames(30);
 		GameManagerS.rounds = 13;
@@ -170,7 +185,8 @@ public class TableTests : Scene
 		Assert.Equal(1, side == 0 ? GameManagerS.ourTotalScore : GameManagerS.oppTotalScore);
 		Assert.Equal(1, PlayerPrefs.GetInt(key));
 		Assert.Equal(5, PlayerPrefs.GetInt("gamePlayed"));
-		Assert.Equal(side == 0 ? 1 : 0, PlayerPrefs.GetInt("leveler"));
+		Assert.Equal(side * 24, PlayerPrefs.GetInt("leveler"));
+		Assert.Equal(1 - side, PlayerPrefs.GetInt("level"));
 		Assert.True(score.profile.profileUpdate.activeSelf);
 		Assert.Equal(server < 0, GameManagerS.server);
 		Assert.True(server < 0 || Sent("ServerOn", server));
@@ -208,10 +224,13 @@ public class TableTests : Scene
 		Assert.Equal("numbers1 numbers2", score.oppTotalScoreImage[0].sprite.name + " " + score.oppTotalScoreImage[1].sprite.name);
 	}
 
-	[Fact]
-	public void AChallengeCardGoesFaceDownAndTheTimerSettlesItForTheChallenger()
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void AChallengeCardGoesFaceDownAndTheMasterClientsTimerSettlesItForTheChallenger(bool master)
 	{
 		ThrowS table = Table(0);
+		PhotonNetwork.isMasterClient = master;
 		table.Challenge();
 		Assert.False(table.challengeButton.activeSelf);
 		Assert.True(table.characterButton.activeSelf);
@@ -230,9 +249,9 @@ public class TableTests : Scene
 		Frames(250);
 		Assert.Equal("0", table.timer.timerText.text);
 		Frames(40);
-		Assert.True(table.timer.winloss[0].activeSelf);
-		Assert.Equal(2, GameManagerS.ourTotalScore);
-		Assert.Equal(1, PlayerPrefs.GetInt("challengesWonScore"));
+		Assert.Equal(master, table.timer.winloss[0].activeSelf);
+		Assert.Equal(master ? 2 : 0, GameManagerS.ourTotalScore);
+		Assert.Equal(master ? 1 : 0, PlayerPrefs.GetInt("challengesWonScore"));
 	}
 
 	/// <summary>
