@@ -18,15 +18,15 @@ void OnEnable(){
 	{
 	if(PhotonNetwork.inRoom){
 		// The property value is compared through its ToString form, so only a stored true matches.
-		if(((object)PhotonNetwork.room.customProperties[ "Rule1" ]).ToString() == "True"){
+		if(PhotonNetwork.room.customProperties[ "Rule1" ].ToString() == "True"){
 			rules[0].SetActive(true);
 		}
-		if(((object)PhotonNetwork.room.customProperties[ "Rule2" ]).ToString() == "True"){
+		if(PhotonNetwork.room.customProperties[ "Rule2" ].ToString() == "True"){
 			rules[1].SetActive(true);
 		}
 		// The third rule panel is always shown; only its text depends on Rule3.
 		rules[2].SetActive(true);
-		if(((object)PhotonNetwork.room.customProperties[ "Rule3" ]).ToString() == "True"){
+		if(PhotonNetwork.room.customProperties[ "Rule3" ].ToString() == "True"){
 			RulesText.text = "No Ace on Ace \n No trick with Ace \n 5 Rounds Sar";
 			GameManagerS.sarRounds = true;
 		}else{
@@ -46,16 +46,16 @@ void OnEnable(){
 	/// Unlike Start, this also sets the static rule flags used during play.
 	/// </summary>
 	void OnJoinedRoom(){
-		if(((object)PhotonNetwork.room.customProperties[ "Rule1" ]).ToString() == "True"){
+		if(PhotonNetwork.room.customProperties[ "Rule1" ].ToString() == "True"){
 			rules[0].SetActive(true);
 			GameManagerS.noAceAce = true;
 		}
-		if(((object)PhotonNetwork.room.customProperties[ "Rule2" ]).ToString() == "True"){
+		if(PhotonNetwork.room.customProperties[ "Rule2" ].ToString() == "True"){
 			rules[1].SetActive(true);
 			GameManagerS.noTrickAce = true;
 		}
 		rules[2].SetActive(true);
-		if(((object)PhotonNetwork.room.customProperties[ "Rule3" ]).ToString() == "True"){
+		if(PhotonNetwork.room.customProperties[ "Rule3" ].ToString() == "True"){
 			RulesText.text = "No Ace on Ace \n No trick with Ace \n 5 Rounds Sar";
 			GameManagerS.sarRounds = true;
 		}else{
