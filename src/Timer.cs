@@ -46,8 +46,7 @@ public class Timer : Photon.MonoBehaviour
 	public IEnumerator TimerStart(){
 		float i = 25f;
 		while(i >= 0f){
-			int altI = (int)i;
-			timerText.text = "" + altI ;
+			timerText.text = "" + (int)i ;
 			yield return null;
 			i -= Time.deltaTime;
 		}
