@@ -28,7 +28,7 @@ public class ThrowS : Photon.MonoBehaviour
     public GameObject characterButton;
     public GameObject challengeConfirmButtonGrp;
     public Image[] showCards;
-    int cv, cardThrownNth;
+    int partnerCardNumber, cardThrownNth;
     public MusicS2 music2;
     public Animator animator1, animator2;
     
@@ -86,8 +86,7 @@ public class ThrowS : Photon.MonoBehaviour
 
     public void AcceptDeclinedChallenge(int x)
     {
-        int sendTo;
-        sendTo = GameManagerS.nth + 2;
+        int sendTo = GameManagerS.nth + 2;
         sendTo %= 4;
         print(sendTo + "PP");
         photonView.RPC("_AcceptDeclinedChallenge", GameManagerS.players[sendTo], x);
@@ -161,9 +160,9 @@ public class ThrowS : Photon.MonoBehaviour
             photonView.RPC("ChallengeConfirmButton", GameManagerS.players[targetB]);
             photonView.RPC("GetCardsInfo", GameManagerS.players[targetA]);
             photonView.RPC("GetCardsInfo", GameManagerS.players[targetB]);
-            int partnerB = GameManagerS.nth + 2;
-            partnerB %= 4;
-            photonView.RPC("PartnerChallenge", GameManagerS.players[partnerB]);
+            int partner = GameManagerS.nth + 2;
+            partner %= 4;
+            photonView.RPC("PartnerChallenge", GameManagerS.players[partner]);
             GameManagerS.challenger = 1;
             photonView.RPC("StartTimer", PhotonTargets.AllBufferedViaServer);
             GameManagerS.challengeCard = t.gameObject;
@@ -222,14 +221,14 @@ public class ThrowS : Photon.MonoBehaviour
         {
             if (partnerCards[i] == null)
                 continue;
-            string[] ss = partnerCards[i].Split('_');
-            if (ss.Length < 2)
+            string[] cardParts = partnerCards[i].Split('_');
+            if (cardParts.Length < 2)
                 continue;
-            int.TryParse(ss[1], out cv);
-            spriteArray = Resources.LoadAll<Sprite>(ss[0]);
-            if (!InRange(cv, spriteArray.Length))
+            int.TryParse(cardParts[1], out partnerCardNumber);
+            spriteArray = Resources.LoadAll<Sprite>(cardParts[0]);
+            if (!InRange(partnerCardNumber, spriteArray.Length))
                 continue;
-            showCards[i].GetComponent<Image>().sprite = spriteArray[cv];
+            showCards[i].GetComponent<Image>().sprite = spriteArray[partnerCardNumber];
         }
     }
 
@@ -442,12 +441,6 @@ public class ThrowS : Photon.MonoBehaviour
         if (GameManagerS.rounds > count)
         {
             print(GameManagerS.highestPlayer + " EVALUATED");
-            int partner = GameManagerS.nth + 2;
-            int nextPlayer = GameManagerS.nth + 1;
-            int nextPlayer2 = GameManagerS.nth + 3;
-            nextPlayer %= 4;
-            nextPlayer2 %= 4;
-            partner %= 4;
             if (GameManagerS.highestPlayer == _highestPlayer && GameManagerS.noTrickAce && GameManagerS.rounds != 13)
             {
                 if (highest == 14 || highest == 28)
