@@ -57,18 +57,18 @@ public class StoreProfileS : Photon.MonoBehaviour {
 		  
 		// Challenge wins count in both wins and total, so the percentage stays within 100.
 		// Example: won 5, challengesWonScore 5, loss 0, challengesLossScore 0 gives 10/10*100 = 100.
-		float diff = GameManagerS.won+GameManagerS.challengesWonScore;
+		float wins = GameManagerS.won+GameManagerS.challengesWonScore;
 		float total =GameManagerS.won + GameManagerS.challengesWonScore + GameManagerS.loss+GameManagerS.challengesLossScore;
-		float hold= 0f;
+		float percentage= 0f;
 		// With no recorded games total is 0; skipping the division keeps rank at 0 instead of NaN
 		// or infinity.
 		if(total>0){
 		  
-			hold = (diff/total)*100;
+			percentage = (wins/total)*100;
 		}
 		// The cast truncates toward zero, so 66.9 becomes 66 and falls in the "> 65" band, not ">
 		// 66".
-		rank = (int)hold; 
+		rank = (int)percentage; 
 		PlayerPrefs.SetInt("rank", rank);
 		
 		// The success text is set on every enable, even though nothing here can fail.
